@@ -28,7 +28,7 @@ public class LineGenerator : MonoBehaviour
 
     void Start()
     {
-
+        SceneManager.LoadScene("Level_01");
     }
 
 

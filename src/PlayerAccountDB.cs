@@ -172,7 +172,7 @@ public class PlayerAccountDB
     }
     public static void SetCurrentLevel(int v)
     {
-        m_CurrentMaxLevel = v;
+        m_CurrentLevel = v;
         PlayerPrefs.SetInt("CurrentLevel", v);
     }
     static int m_FirstEnterGame = 0;
@@ -243,11 +243,11 @@ public class PlayerAccountDB
         }
     }
     /// <summary>
-    /// Same rule as AddCoin: the total builds on the last value read through StarCount.
+    /// The total builds on the saved value, read through StarCount.
     /// </summary>
     public static void AddStarCount(int v)
     {
-        m_StarCount += v;
+        m_StarCount = StarCount + v;
         PlayerPrefs.SetInt("StarCount",m_StarCount);
     }
 

@@ -189,6 +189,10 @@ public class PlayerLevelTimeDB
 
             // The cast truncates toward zero, so 179.6 seconds left returns 179.
             hasSeconds = (int)timeSpan.TotalSeconds;
+            if (hasSeconds < 0)
+            {
+                hasSeconds = 0;
+            }
         }
         return hasSeconds;
     }
