@@ -42,7 +42,6 @@ public static class Program
     /// frame, and one more when a scene was loaded in it, so that the new scene has started.</summary>
     public static void Execute(string line)
     {
-        string scene = Engine.activeScene;
         string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         switch (w.FirstOrDefault())
         {
@@ -79,8 +78,7 @@ public static class Program
                 Console.WriteLine("unknown command: " + line);
                 return;
         }
-        Engine.Step();
-        if (Engine.activeScene != scene) Engine.Step();
+        if (Engine.Step()) Engine.Step();
     }
 
     static T Find<T>(string name)

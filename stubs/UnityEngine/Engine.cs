@@ -58,8 +58,8 @@ namespace UnityEngine
         }
 
         /// <summary>One frame: Start then Update of the active behaviours, the timers that are due,
-        /// a scene load asked for in the frame, then the clock moves on.</summary>
-        public static void Step()
+        /// a scene load asked for in the frame, then the clock moves on. True when a scene was loaded.</summary>
+        public static bool Step()
         {
             foreach (MonoBehaviour b in Behaviours())
             {
@@ -76,9 +76,11 @@ namespace UnityEngine
                 timers.Remove(t);
                 if (ReferenceEquals(t.owner, null) || !t.owner.destroyed) t.action();
             }
-            if (pendingScene != null) LoadPendingScene();
+            bool loading = pendingScene != null;
+            if (loading) LoadPendingScene();
             keys.Clear();
             time += 1.0 / (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60);
+            return loading;
         }
 
         static void LoadPendingScene()
