@@ -168,20 +168,20 @@ public class ControllerGame : MonoBehaviour
 
     // 切场
 
-    private void CreatQie (GameObject gameObject,float timer)
+    private void CreatQie (GameObject prefab,float timer)
     {
         Debug.Log("显示切场");
 
         // The transition effect is parented here and destroyed after timer seconds, so it needs no
         // cleanup.
-        var a = Instantiate(gameObject, transform.position, Quaternion.identity);
+        var qie = Instantiate(prefab, transform.position, Quaternion.identity);
 
-        a.transform.SetParent(transform);
-        a.transform.localPosition = new Vector3(11, 19, 0);
-        a.transform.localScale = Vector3.one;
-        a.transform.localEulerAngles = Vector3.zero;
+        qie.transform.SetParent(transform);
+        qie.transform.localPosition = new Vector3(11, 19, 0);
+        qie.transform.localScale = Vector3.one;
+        qie.transform.localEulerAngles = Vector3.zero;
 
-        Destroy(a, timer);
+        Destroy(qie, timer);
 
 
 
