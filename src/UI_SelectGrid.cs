@@ -35,18 +35,18 @@ public class UI_SelectGrid : MonoBehaviour
 
         // The ratio is rounded to one decimal because it is compared for exact equality. For
         // example, 1920/1080 = 1.78, which becomes 1.8.
-        float i = (float) System.Math.Round ((Height / Width), 1); //保留一位小数四舍五入 
+        float ratio = (float) System.Math.Round ((Height / Width), 1); //保留一位小数四舍五入 
 
-        Debug.Log (i);
+        Debug.Log (ratio);
         // Any ratio not listed, such as 2.2, falls through to the wider default spacing.
-        if (i == 2.1f || i == 2)
+        if (ratio == 2.1f || ratio == 2)
         {
             LeftInver = 0;
             spacing = new Vector2(60, 100);
 
 
         }
-        else if (i == 1.8f)
+        else if (ratio == 1.8f)
         {
             LeftInver = 0;
             spacing = new Vector2(60, 100);

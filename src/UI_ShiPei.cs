@@ -28,23 +28,23 @@ public class UI_ShiPei : MonoBehaviour
 
         // For example, 2154/1080 = 1.99, which rounds to 2. 2436/1125 = 2.17, which rounds to 2.2
         // and so takes the default branch.
-        float i = (float) System.Math.Round ((Height / Width), 1); //保留一位小数四舍五入 
+        float ratio = (float) System.Math.Round ((Height / Width), 1); //保留一位小数四舍五入 
 
-        Debug.Log (i);
+        Debug.Log (ratio);
         // 2532/1170   2436 1125    2154 1080
-        if (i == 2.1f)
+        if (ratio == 2.1f)
         {
             LeftInver = -250;
             spac = 50;
 
         }
-        else if (i == 1.8f)
+        else if (ratio == 1.8f)
         {
             LeftInver = -250;
             spac = 50;
 
         }
-        else if (i == 2f)
+        else if (ratio == 2f)
         {
             LeftInver = -250;
             spac = 50;
