@@ -160,7 +160,7 @@ public class SavedDataTests : CleanStart
     {
         Assert.Equal(0, PlayerLevelTimeDB.Instance.GetAddEnegy());
         PlayerLevelTimeDB.Instance.SaveUseEnegyDate();
-        Assert.InRange(PlayerLevelTimeDB.Instance.GetAddEnegy(), 178, 180);
+        Assert.InRange(PlayerLevelTimeDB.Instance.GetAddEnegy(), AppConfig.LookADDistTotalSeconds - 2, AppConfig.LookADDistTotalSeconds);
         PlayerPrefs.SetString("CurrentTime", DateTime.Now.AddHours(-1).ToString());
         Assert.Equal(0, PlayerLevelTimeDB.Instance.GetAddEnegy());
     }
